@@ -1,0 +1,1 @@
+<%@ Application Inherits="CustomBindingAggregates.MvcApplication" Language="C#" %>
