@@ -35,5 +35,13 @@ namespace CustomBindingAggregates.Tests
             Assert.Equal(new[] { "1 7 7", "2 7 14", "0 6 0" }, groups.Select(m => m.Groups[1] + " " + m.Groups[2] + " " + m.Groups[3]));
             Assert.EndsWith(@"],""Total"":20,""Aggregates"":{}}", json);
         }
+
+        [Fact]
+        public void HomePageHoldsTheTableAndSelectUrl()
+        {
+            var page = Client.GetStringAsync(Site).Result;
+            Assert.Contains("<th>UnitPrice</th>", page);
+            Assert.Contains(@"fetch(""/Home/_Select""", page);
+        }
     }
 }
