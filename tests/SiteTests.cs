@@ -43,5 +43,13 @@ namespace CustomBindingAggregates.Tests
             Assert.Contains("<th>UnitPrice</th>", page);
             Assert.Contains(@"fetch(""/Home/_Select""", page);
         }
+
+        [Fact]
+        public void GetOfSelectRendersTheErrorView()
+        {
+            var response = Client.GetAsync(Site + "Home/_Select").Result;
+            Assert.Equal(500, (int)response.StatusCode);
+            Assert.Contains("An error occurred", response.Content.ReadAsStringAsync().Result);
+        }
     }
 }
