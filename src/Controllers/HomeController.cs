@@ -56,7 +56,7 @@ namespace CustomBindingAggregates.Controllers
         {
             // Groups by price whatever field is asked: keys 1, 2, 0 in first-seen order, counts 7,
             // 7, 6, sums 7, 14, 0.
-            var groupedData = data.GroupBy(p => p.UnitPrice)
+            return data.GroupBy(p => p.UnitPrice)
                 .Select(p => new
                 {
                     Items = p.ToList(),
@@ -72,7 +72,6 @@ namespace CustomBindingAggregates.Controllers
                         }
                     }
                 });
-            return groupedData;
         }
 
         private IEnumerable<Product> GetProducts()
