@@ -57,18 +57,18 @@ namespace CustomBindingAggregates.Controllers
             // Groups by price whatever field is asked: keys 1, 2, 0 in first-seen order, counts 7,
             // 7, 6, sums 7, 14, 0.
             return data.GroupBy(p => p.UnitPrice)
-                .Select(p => new
+                .Select(group => new
                 {
-                    Items = p.ToList(),
+                    Items = group.ToList(),
                     HasSubgroups = false,
-                    Key = p.Key,
-                    SubGroups = p.ToList(),
-                    ItemCount = p.Count(),
+                    Key = group.Key,
+                    SubGroups = group.ToList(),
+                    ItemCount = group.Count(),
                     Aggregates = new
                     {
                         UnitPrice = new
                         {
-                            Sum = p.Sum(i => i.UnitPrice)
+                            Sum = group.Sum(i => i.UnitPrice)
                         }
                     }
                 });
